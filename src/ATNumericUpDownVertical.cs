@@ -87,9 +87,9 @@ namespace DalvoDex
 			mpEditControl.Maximum = Maximum;
 			mpEditControl.Minimum = Minimum;
             // Shifted 14 px left so its left-aligned spin buttons fall outside the visible area.
-            // Width 80 gives an inner box 84 wide spanning x -14 to 70.
+            // Width 80 gives an inner box 76 wide spanning x -14 to 62.
             mpEditControl.Location = new Point(-14, (this.Height - mpEditControl.Height) / 2 + 1);
-			mpEditControl.Size = new Size(Width - -4, mpEditControl.Height);
+			mpEditControl.Size = new Size(Width - 4, mpEditControl.Height);
 			mpEditControl.TextAlign = TextAlign;
 		}
 	}	
