@@ -33,7 +33,8 @@ namespace DalvoDex
 		{
 			// The point is the control's centre and mSF centres on it both ways, so the text stays
 			// centred whatever the size.
-			e.Graphics.DrawString(ButtonText, Font, new SolidBrush(ForeColor), new PointF(Width / 2, Height / 2), mSF);
+			using (SolidBrush pBrush = new SolidBrush(ForeColor))
+				e.Graphics.DrawString(ButtonText, Font, pBrush, new PointF(Width / 2, Height / 2), mSF);
 		}
 
 		private StringFormat mSF;		

@@ -200,8 +200,9 @@ namespace DalvoDex
 
 		/// <summary>
 		/// The first size change is skipped and the second is taken as mOriginalSize, the height
-		/// restored on expand. Every change lays out the header again from the current properties,
-		/// so header text, colour and visibility changes appear only after a resize.
+		/// restored on expand, unless a collapse has taken it first. Every change lays out the header
+		/// again from the current properties, so header text, colour and visibility changes appear
+		/// only after a resize.
 		/// </summary>
 		private void ATCollapsiblePanel_SizeChanged(object sender, EventArgs e)
 		{
@@ -271,6 +272,12 @@ namespace DalvoDex
 			else
 			{
 				mpExpandCollapseControl.BackgroundImage = Properties.Resources.expand;
+				// A panel collapsed before the second size change keeps its current size to restore.
+				if (!mbInitialSizeSet)
+				{
+					mbInitialSizeSet = true;
+					mOriginalSize = Size;
+				}
 				// Collapsed height is header + 2 + BottomMarginOffset: 28 + 2 + 0 = 30. With an
 				// original height of 150, siblings move up by 120.
 				Size = new Size(Size.Width, HeaderHeight + 2 + BottomMarginOffset);

@@ -142,9 +142,8 @@ namespace DalvoDex
 
 
 		/// <summary>
-		/// An entry matches when its Name equals the property name and its stored value's runtime
-		/// type equals the declared property type. A property declared as object or an interface
-		/// therefore never matches. A null Value throws, and the catch abandons that name.
+		/// An entry matches when its Name equals the property name and its Type equals the declared
+		/// property type, whatever value it holds.
 		/// </summary>
 		public void getPropertiesValues(object pObject, string[] sProps)
 		{
@@ -159,7 +158,7 @@ namespace DalvoDex
 					if (pi == null) continue;
 					foreach (ATCustomProperty prop in this)
 					{
-						if ((prop.Value.GetType() == pi.PropertyType) && (prop.Name == pName))
+						if ((prop.Type == pi.PropertyType) && (prop.Name == pName))
 						{
 							prop.Value = pi.GetValue(pObject, null);
 							break;
@@ -187,7 +186,7 @@ namespace DalvoDex
 
 					foreach (ATCustomProperty prop in this)
 					{
-						if ((prop.Value.GetType() == pi.PropertyType) && (prop.Name == pName) && (prop.Category==sCategory))
+						if ((prop.Type == pi.PropertyType) && (prop.Name == pName) && (prop.Category==sCategory))
 						{
 							prop.Value = pi.GetValue(pObject, null);	
 							break;
@@ -215,10 +214,7 @@ namespace DalvoDex
 
 					foreach (ATCustomProperty prop in this)
 					{
-						// Every occurrence of sNamePrefix is removed, not only the leading one.
-						// With prefix "X", the entry "XMaxX" compares as "Ma" and does not match
-						// property MaxX.
-						if ((prop.Value.GetType() == pi.PropertyType) && (prop.Name.Replace(sNamePrefix, "") == pName) && (prop.Category == sCategory))
+						if ((prop.Type == pi.PropertyType) && (prop.Name == sNamePrefix + pName) && (prop.Category == sCategory))
 						{
 							prop.Value = pi.GetValue(pObject, null);
 							break;
@@ -249,7 +245,7 @@ namespace DalvoDex
 					if (pi == null) continue;
 					foreach (ATCustomProperty prop in this)
 					{
-						if ((prop.Value.GetType() == pi.PropertyType) && (prop.Name == pName))
+						if ((prop.Type == pi.PropertyType) && (prop.Name == pName))
 						{
 							pi.SetValue(pObject, prop.Value, null);
 							break;
@@ -277,7 +273,7 @@ namespace DalvoDex
 
 					foreach (ATCustomProperty prop in this)
 					{
-						if ((prop.Value.GetType() == pi.PropertyType) && (prop.Name == pName) && (prop.Category == sCategory))
+						if ((prop.Type == pi.PropertyType) && (prop.Name == pName) && (prop.Category == sCategory))
 						{
 							pi.SetValue(pObject, prop.Value, null);
 							break;
@@ -305,7 +301,7 @@ namespace DalvoDex
 
 					foreach (ATCustomProperty prop in this)
 					{
-						if ((prop.Value.GetType() == pi.PropertyType) && (prop.Name.Replace(sNamePrefix, "") == pName) && (prop.Category == sCategory))
+						if ((prop.Type == pi.PropertyType) && (prop.Name == sNamePrefix + pName) && (prop.Category == sCategory))
 						{
 							pi.SetValue(pObject, prop.Value, null);
 							break;

@@ -25,7 +25,8 @@ namespace DalvoDex
 		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
 		{
 			// A value with no single member name, such as combined flags or an undefined number,
-			// makes GetName return null and GetField throw.
+			// is shown as its plain text.
+			if (!Enum.IsDefined(_enumType, value)) return value.ToString();
 			FieldInfo fi = _enumType.GetField(Enum.GetName(_enumType, value));
 			DescriptionAttribute dna = (DescriptionAttribute)Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute));
 

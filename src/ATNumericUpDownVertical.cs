@@ -47,7 +47,8 @@ namespace DalvoDex
 			// With the default 0, the inner font and buttons are left alone.
 			if (FontSizeNud > 0.1)
 			{
-				mpEditControl.Font = new Font(Font.FontFamily.Name, FontSizeNud, Font.Style, GraphicsUnit.Point, Font.GdiCharSet);
+				Font pFont = new Font(Font.FontFamily.Name, FontSizeNud, Font.Style, GraphicsUnit.Point, Font.GdiCharSet);
+				if (pFont.Equals(mpEditControl.Font)) pFont.Dispose(); else mpEditControl.Font = pFont;
 				if (mpEditControl.Controls.Count > 0)
 					mpEditControl.Controls[0].Visible = false;
 			}
@@ -65,17 +66,21 @@ namespace DalvoDex
 
 		private void ATNumericUpDownVertical_ValueChanged(object sender, EventArgs e)
 		{
+			mpEditControl.Maximum = Maximum;
+			mpEditControl.Minimum = Minimum;
 			mpEditControl.Value = Value;
 		}
 
 		private void mpEditControl_ValueChanged(object sender, EventArgs e)
 		{
+			mpEditControl.Maximum = Maximum;
+			mpEditControl.Minimum = Minimum;
 			Value = mpEditControl.Value;
 		}
 
 		/// <summary>
-		/// Range, increment and decimals are copied only here, so changes to them on the outer
-		/// control reach the inner one at the next resize.
+		/// Increment and decimals are copied only here, so changes to them on the outer control
+		/// reach the inner one at the next resize; the range is also copied with every value change.
 		/// </summary>
 		public void setNUDproperties()
 		{

@@ -84,7 +84,8 @@ namespace DalvoDex
             // alone.
             if (FontSizeNud > 0.1)
             {
-                mpEditControl.Font = new Font(Font.FontFamily.Name, FontSizeNud, Font.Style, GraphicsUnit.Point, Font.GdiCharSet);
+                Font pFont = new Font(Font.FontFamily.Name, FontSizeNud, Font.Style, GraphicsUnit.Point, Font.GdiCharSet);
+                if (pFont.Equals(mpEditControl.Font)) pFont.Dispose(); else mpEditControl.Font = pFont;
                 // The inner spinner's arrows are hidden only when buttons are wanted and a font
                 // size is set.
                 if (ButtonsCount > 0 && mpEditControl.Controls.Count > 0)
@@ -132,16 +133,21 @@ namespace DalvoDex
 
         /// <summary>
         /// The two value handlers feed each other, and the loop stops because NumericUpDown raises
-        /// ValueChanged only when the value actually differs.
+        /// ValueChanged only when the value actually differs. Both copy the outer range first, so a
+        /// range changed since the last resize cannot put the value outside the inner one.
         /// </summary>
         private void ATNumericUpDownWithButton_ValueChanged(object sender, System.EventArgs e)
         {
+            mpEditControl.Maximum = Maximum;
+            mpEditControl.Minimum = Minimum;
             mpEditControl.Value = Value;
 
         }
 
         private void mpEditControl_ValueChanged(object sender, System.EventArgs e)
         {
+            mpEditControl.Maximum = Maximum;
+            mpEditControl.Minimum = Minimum;
             Value = mpEditControl.Value;
         }
 

@@ -58,6 +58,7 @@ namespace DalvoDex
             // A new delegate for the same method and instance still matches, so the handler is
             // removed.
             mTimerMessageBox.Tick -= new EventHandler( timer_Tick );
+            mTimerMessageBox.Dispose();
             mTimerMessageBox = null; 
         }
 

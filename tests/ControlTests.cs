@@ -78,6 +78,22 @@ namespace DalvoDex.Tests
 				Assert.Equal(200, picture.Top);
 				Assert.Equal(300, anchored.Top);
 			}
+
+			// Sized once, in code: collapsing keeps that size to restore and moves siblings up.
+			using (Form form = new Form())
+			{
+				ATCollapsiblePanel panel = new ATCollapsiblePanel();
+				TextBox below = new TextBox { Location = new Point(0, 200) };
+				form.Controls.AddRange(new Control[] { panel, below });
+				panel.Size = new Size(200, 150);
+				form.Show();
+
+				panel.mpExpandCollapseControl.PerformClick();
+				Assert.Equal(200 - 120, below.Top);
+				panel.mpExpandCollapseControl.PerformClick();
+				Assert.Equal(150, panel.Height);
+				Assert.Equal(200, below.Top);
+			}
 		}
 
 		[Fact]
@@ -97,6 +113,19 @@ namespace DalvoDex.Tests
 
 	public class ATNumericUpDownTests
 	{
+		/// <summary>
+		/// A range changed with no resize reaches the inner field with the next value, either way.
+		/// </summary>
+		private static void RangeChangedWithoutResizeReachesInner(NumericUpDown nud, NumericUpDown inner)
+		{
+			nud.Maximum = 5000;
+			nud.Value = 3000;
+			Assert.Equal(3000, inner.Value);
+			nud.Maximum = 3500;
+			inner.Value = 4000;
+			Assert.Equal(3500, nud.Value);
+		}
+
 		[Fact]
 		public void VerticalInTestFormMirrorsValueAndCopiesRangeOnResize()
 		{
@@ -118,6 +147,7 @@ namespace DalvoDex.Tests
 				// The inner field ends where the outer spin buttons begin.
 				Assert.Equal(-14, nud.mpEditControl.Left);
 				Assert.Equal(80 - 18, nud.mpEditControl.Right);
+				RangeChangedWithoutResizeReachesInner(nud, nud.mpEditControl);
 			}
 		}
 
@@ -148,6 +178,7 @@ namespace DalvoDex.Tests
 				Assert.Equal(250, nud.mpEditControl.Value);
 				nud.mpEditControl.Value = 12.5m;
 				Assert.Equal(12.5m, nud.Value);
+				RangeChangedWithoutResizeReachesInner(nud, nud.mpEditControl);
 			}
 		}
 	}
