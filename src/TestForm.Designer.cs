@@ -28,32 +28,32 @@ namespace DalvoDex
         /// </summary>
         private void InitializeComponent()
         {
-            this.atNumericUpDownWithButton1 = new DalvoDex.ATNumericUpDownVertical();
-            ( (System.ComponentModel.ISupportInitialize)( this.atNumericUpDownWithButton1 ) ).BeginInit();
+            this.atNumericUpDownVertical1 = new DalvoDex.ATNumericUpDownVertical();
+            ( (System.ComponentModel.ISupportInitialize)( this.atNumericUpDownVertical1 ) ).BeginInit();
             this.SuspendLayout();
             // 
-            // atNumericUpDownWithButton1
+            // atNumericUpDownVertical1
             // 
-            this.atNumericUpDownWithButton1.FontSizeNud = 0F;
-            this.atNumericUpDownWithButton1.Location = new System.Drawing.Point( 88, 165 );
-            this.atNumericUpDownWithButton1.Name = "atNumericUpDownWithButton1";
-            this.atNumericUpDownWithButton1.Size = new System.Drawing.Size( 120, 20 );
-            this.atNumericUpDownWithButton1.TabIndex = 0;
+            this.atNumericUpDownVertical1.FontSizeNud = 0F;
+            this.atNumericUpDownVertical1.Location = new System.Drawing.Point( 88, 165 );
+            this.atNumericUpDownVertical1.Name = "atNumericUpDownVertical1";
+            this.atNumericUpDownVertical1.Size = new System.Drawing.Size( 120, 20 );
+            this.atNumericUpDownVertical1.TabIndex = 0;
             // 
             // TestForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF( 6F, 13F );
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size( 284, 261 );
-            this.Controls.Add( this.atNumericUpDownWithButton1 );
+            this.Controls.Add( this.atNumericUpDownVertical1 );
             this.Name = "TestForm";
             this.Text = "TestForm";
-            ( (System.ComponentModel.ISupportInitialize)( this.atNumericUpDownWithButton1 ) ).EndInit();
+            ( (System.ComponentModel.ISupportInitialize)( this.atNumericUpDownVertical1 ) ).EndInit();
             this.ResumeLayout( false );
         }
 
         #endregion
 
-        private ATNumericUpDownVertical atNumericUpDownWithButton1;
+        private ATNumericUpDownVertical atNumericUpDownVertical1;
     }
 }
