@@ -62,7 +62,7 @@ namespace DalvoDex
             this.Controls.Add( this.lblMessage );
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "ATTimedMessageBox1";
+            this.Name = "ATTimedMessageBox";
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Message Title";

@@ -18,7 +18,7 @@ namespace DalvoDex
             InitializeComponent();
             // Closing by OK, by the timer or from the title bar all end here, so the timer is
             // always stopped.
-            this.FormClosed += new FormClosedEventHandler( ATTimedMessageBox1_FormClosed );
+            this.FormClosed += new FormClosedEventHandler( ATTimedMessageBox_FormClosed );
         }
 
         #endregion
@@ -30,7 +30,7 @@ namespace DalvoDex
             this.Close();
         }
 
-        private void ATTimedMessageBox1_FormClosed( object sender, FormClosedEventArgs e )
+        private void ATTimedMessageBox_FormClosed( object sender, FormClosedEventArgs e )
         {
             destroyTimer();
         }

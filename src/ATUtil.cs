@@ -10,12 +10,12 @@ namespace DalvoDex
         public static ATTimedMessageBox getMessageBox1(string sMessage, string sTitle, int nWidth)
         {
 
-            ATTimedMessageBox messageBox1 = new ATTimedMessageBox();
-            messageBox1.lblMessage.Text = sMessage;
-            messageBox1.Text = sTitle;
-            messageBox1.Width = nWidth; 
+            ATTimedMessageBox messageBox = new ATTimedMessageBox();
+            messageBox.lblMessage.Text = sMessage;
+            messageBox.Text = sTitle;
+            messageBox.Width = nWidth; 
 
-            return messageBox1;
+            return messageBox;
         }
     }
 }
