@@ -51,7 +51,7 @@ namespace DalvoDex
 				try
 				{
 					pi = tp.GetProperty(pName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic);
-					if (pi == null)continue;;
+					if (pi == null)continue;
 
 					poValue=pi.GetValue(pObject, null);
 
